@@ -49,7 +49,7 @@ namespace TunesCare.Pages
         /// dialog, the abnormal-device message and a repair based on this value, so it must be
         /// written before any UI change in the state handler.
         /// </summary>
-        private DeviceState deviceState = DeviceState.None;
+        private DeviceState deviceState = DeviceState.ENUM_DEVICE_STATE_NONE;
         public page_main()
         {
             InitializeComponent();
@@ -186,7 +186,7 @@ namespace TunesCare.Pages
                 deviceState = e.State;
                 // In recovery the trust dialog opens modally inside the dispatcher callback. Later
                 // mode events queue up until the user closes it.
-                if (e.State == DeviceState.Recovery)
+                if (e.State == DeviceState.ENUM_DEVICE_STATE_RECOVERY)
                 {
                     icon_ok.Visibility = Visibility.Collapsed;
                     ring_FixiTunes.IsActive = false;
@@ -205,7 +205,7 @@ namespace TunesCare.Pages
 
                 // With no device reported, any listed device that is already an iPhone is used
                 // instead. The first match wins, and its name replaces the empty device text.
-                if (e.State == DeviceState.None || e.State == DeviceState.Unkown)
+                if (e.State == DeviceState.ENUM_DEVICE_STATE_NONE || e.State == DeviceState.ENUM_DEVICR_STATE_NO_CONNECT)
                 {
                     ring_FixiTunes.IsActive = false;
                     ring_FixiTunes.Visibility = Visibility.Collapsed;
@@ -245,7 +245,7 @@ namespace TunesCare.Pages
                     {
                         foreach (var i in DeviceManager.GetInstance().DeviceList)
                         {
-                            if (i.State == DeviceState.iPhone || i.State == DeviceState.iPhoneUnpair)
+                            if (i.State == DeviceState.ENUM_DEVICE_STATE_NORMAL || i.State == DeviceState.ENUM_DEVICE_STATE_NOT_TRUST)
                             {
                                 stackPanel1.Visibility = Visibility.Visible;
                                 stackPanel2.Visibility = Visibility.Visible;
@@ -297,7 +297,7 @@ namespace TunesCare.Pages
 
                 // A connected or unpaired phone closes any open trust dialog and shows the name
                 // carried by the event itself.
-                if (e.State == DeviceState.iPhone || e.State == DeviceState.iPhoneUnpair)
+                if (e.State == DeviceState.ENUM_DEVICE_STATE_NORMAL || e.State == DeviceState.ENUM_DEVICE_STATE_NOT_TRUST)
                 {
                     stackPanel1.Visibility = Visibility.Visible;
                     stackPanel2.Visibility = Visibility.Visible;
@@ -363,7 +363,7 @@ namespace TunesCare.Pages
             {
                 foreach (var i in DeviceManager.GetInstance().DeviceList)
                 {
-                    if (i.State == DeviceState.iPhone || i.State == DeviceState.iPhoneUnpair)
+                    if (i.State == DeviceState.ENUM_DEVICE_STATE_NORMAL || i.State == DeviceState.ENUM_DEVICE_STATE_NOT_TRUST)
                     {
                         stackPanel1.Visibility = Visibility.Visible;
                         stackPanel2.Visibility = Visibility.Visible;
@@ -453,7 +453,7 @@ namespace TunesCare.Pages
             // Recovery shows the trust dialog and starts no repair. When it closes, deviceState
             // may already have been changed by a queued event, but it is not read again in this
             // click.
-            if (deviceState == DeviceState.Recovery)
+            if (deviceState == DeviceState.ENUM_DEVICE_STATE_RECOVERY)
             {
                 if (trustDialog == null)
                 {
@@ -466,10 +466,10 @@ namespace TunesCare.Pages
                 trustDialog = null;
             }
 
-            if (deviceState == DeviceState.None || deviceState == DeviceState.Unkown)
+            if (deviceState == DeviceState.ENUM_DEVICE_STATE_NONE || deviceState == DeviceState.ENUM_DEVICR_STATE_NO_CONNECT)
                 MessageDialog.ShowMessageA(LanguageHelper.GetInstance().GetString("Message_iTunes_Device_Abnormal"),
                     Application.Current.MainWindow, MessageDialogType.QuestionWithOKTemplate);
-            if (deviceState == DeviceState.iPhone || deviceState == DeviceState.iPhoneUnpair)
+            if (deviceState == DeviceState.ENUM_DEVICE_STATE_NORMAL || deviceState == DeviceState.ENUM_DEVICE_STATE_NOT_TRUST)
                 ItunesRepairHelper.GetInstance().Repair();
         }
 
