@@ -47,7 +47,8 @@ namespace TunesCare.Pages
         /// <summary>
         /// Last device state reported by the wrapper. The button handler decides between the trust
         /// dialog, the abnormal-device message and a repair based on this value, so it must be
-        /// written before any UI change in the state handler.
+        /// written before any UI change in the state handler. Where the page shows a listed device
+        /// instead, on load or when none is reported, it takes that device's state.
         /// </summary>
         private DeviceState deviceState = DeviceState.ENUM_DEVICE_STATE_NONE;
         public page_main()
@@ -276,6 +277,7 @@ namespace TunesCare.Pages
                                     return;
                                 });
 
+                                deviceState = i.State;
                                 tb_device.Text = i.Info.DeviceName;
                                 tb_FixiTunesLib.ContentTemplate =
                                     (DataTemplate)tb_FixiTunesLib.TryFindResource("connectTemplate");
@@ -392,6 +394,7 @@ namespace TunesCare.Pages
                             return;
                         });
 
+                        deviceState = i.State;
                         tb_device.Text = i.Info.DeviceName;
                         tb_FixiTunesLib.ContentTemplate = (DataTemplate)tb_FixiTunesLib.TryFindResource("connectTemplate");
                         btn_fix_iTunes_lib.IsEnabled = true;
