@@ -185,8 +185,8 @@ namespace TunesCare.Pages
             DispatcherHelper.CheckBeginInvokeOnUI(new Action(() =>
             {
                 deviceState = e.State;
-                // In recovery the trust dialog opens modally inside the dispatcher callback. Later
-                // mode events queue up until the user closes it.
+                // In recovery the trust dialog opens modally inside the dispatcher callback. Its
+                // nested loop runs later mode events, and a repeated recovery leaves it open as is.
                 if (e.State == DeviceState.ENUM_DEVICE_STATE_RECOVERY)
                 {
                     icon_ok.Visibility = Visibility.Collapsed;
@@ -198,10 +198,9 @@ namespace TunesCare.Pages
                         trustDialog = new TrustDialog();
                         trustDialog.Owner = Application.Current.MainWindow;
                         trustDialog.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+                        trustDialog.ShowDialog();
+                        trustDialog = null;
                     }
-
-                    trustDialog.ShowDialog();
-                    trustDialog = null;
                 }
 
                 // With no device reported, any listed device that is already an iPhone is used
