@@ -182,7 +182,7 @@ namespace TunesCare.Pages
         /// </summary>
         private void Page_main_DeviceModePropertyChanged(object sender, DeviceModeChangedArgs e)
         {
-            DispatcherHelper.CheckBeginInvokeOnUI(new Action(() =>
+            DispatcherHelper.CheckBeginInvokeOnUI(() =>
             {
                 deviceState = e.State;
                 // In recovery the trust dialog opens modally inside the dispatcher callback. Its
@@ -273,7 +273,6 @@ namespace TunesCare.Pages
                                             btn_icarefone.Visibility = Visibility.Hidden;
                                         }
                                     });
-                                    return;
                                 });
 
                                 deviceState = i.State;
@@ -327,7 +326,7 @@ namespace TunesCare.Pages
                         trustDialog = null;
                     }
                 }
-            }));
+            });
         }
 
         /// <summary>
@@ -339,13 +338,9 @@ namespace TunesCare.Pages
             ItunesRepairHelper.GetInstance().DeepRepair();
         }
 
-        /// <summary>
-        /// The task after navigation does nothing.
-        /// </summary>
         private void btn_icarefone_Click(object sender, RoutedEventArgs e)
         {
             NavigationCommands.GoToPage.Execute("/Pages/page_icarefone.xaml", null);
-            Task.Factory.StartNew(() => { return; });
         }
 
         /// <summary>
@@ -390,7 +385,6 @@ namespace TunesCare.Pages
                                     btn_icarefone.Visibility = Visibility.Hidden;
                                 }
                             });
-                            return;
                         });
 
                         deviceState = i.State;
@@ -524,7 +518,6 @@ namespace TunesCare.Pages
                     RegisterDialog.ShowRegisterDialog();
             if (isRegister)
             {
-                Task.Factory.StartNew(() => { return; });
                 NavigationCommands.GoToPage.Execute("Pages/page_installitunes.xaml", null);
             }
         }
