@@ -34,7 +34,7 @@ namespace TunesCare.Pages
         private Storyboard deviceConnectStoryboardEnd;
 
         /// <summary>
-        /// Kept beside the other storyboard fields; the shown code never assigns or starts it.
+        /// Kept beside the other storyboard fields; nothing assigns or starts it.
         /// </summary>
         private Storyboard usbStoryboard;
 
@@ -470,7 +470,7 @@ namespace TunesCare.Pages
         }
 
         /// <summary>
-        /// Not bound in the shown XAML. It only opens the notify overlay.
+        /// Not bound in the XAML. It only opens the notify overlay.
         /// </summary>
         private void btn_help_Click(object sender, RoutedEventArgs e)
         {
