@@ -485,11 +485,11 @@ namespace TunesCare.Pages
         //检测猎豹工具是否安装
         private bool is_Icarefone_Install()
         {
-            var u = RegistryHelper.GetRegistryData(Registry.LocalMachine,
+            var icarefoneUninstall = RegistryHelper.GetRegistryData(Registry.LocalMachine,
                 @"SoftWare\Microsoft\Windows\CurrentVersion\Uninstall\iCareFone", "UninstallString");
-            var uninstall = RegistryHelper.GetRegistryData(Registry.LocalMachine,
+            var makerIcarefoneUninstall = RegistryHelper.GetRegistryData(Registry.LocalMachine,
                 @"SoftWare\Microsoft\Windows\CurrentVersion\Uninstall\Peldabex iCareFone", "UninstallString");
-            if (u == "" && uninstall == "")
+            if (icarefoneUninstall == "" && makerIcarefoneUninstall == "")
                 return false;
             return true;
         }
