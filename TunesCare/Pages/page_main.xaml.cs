@@ -482,7 +482,7 @@ namespace TunesCare.Pages
             PART_NotifyContent.Visibility = Visibility.Collapsed;
         }
 
-        //检测猎豹工具是否安装
+        //检测iCareFone是否安装
         private bool is_Icarefone_Install()
         {
             var icarefoneUninstall = RegistryHelper.GetRegistryData(Registry.LocalMachine,
